@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class GoGooglePlay : Button1 {
+
+	public string googlePlayLink;
+		
+	public override void ButtonClick ()
+	{
+		// Opens the link only when it is non-null and non-empty.
+		if(googlePlayLink != null && !googlePlayLink.Equals(string.Empty))
+		{
+			Application.OpenURL(googlePlayLink);
+		}
+		else
+		{
+			Debug.LogWarning("Google Play Link is not define");
+		}
+	}
+}
