@@ -1,0 +1,1 @@
+public enum SizeBy { Width, Height }
