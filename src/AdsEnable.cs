@@ -17,6 +17,8 @@ public class AdsEnable : MonoBehaviour {
 		} else {
 			DontDestroyOnLoad (gameObject);
 			Instance = this;
+			// A paid remove_ads answer from the billing turns the ads off for good.
+			GoogleIAB.Instance().purchaseAnswered += (sku, paid) => { if(paid && sku == "remove_ads") SetAdsStateOff(); };
 		}
 		// A first run stores 0, so ads stay enabled until SetAdsStateOff writes offCode.
 		int state = 0;

@@ -21,8 +21,20 @@ public class GUIController : MonoBehaviour {
 	private string prefaceStr;
 	private string epilogueStr;
 
+	/// <summary>
+	/// Sent by FinishTrigger. With time left the clock stops and the saved level moves on; otherwise
+	/// the level has to be restarted.
+	/// </summary>
 	private void RaceOver () {
-
+		Timer timer = timerT.gameObject.GetComponent<Timer>();
+		ButtonFinish buttonFinish = buttonFinishT.gameObject.GetComponent<ButtonFinish>();
+		if(timer.GetTime() > 0){
+			timer.SaveTime();
+			PlayerPrefs.SetInt("playerLevel", PlayerPrefs.GetInt("playerLevel") + 1);
+			buttonFinish.SetState(State.NextLevel);
+		}else{
+			buttonFinish.SetState(State.Restart);
+		}
 	}
 	
 	public void SetTimer (float outTime) {
