@@ -40,6 +40,13 @@ public class GameTests {
 		if (scene != "menu") Engine.Load(scene);
 	}
 
+	/// <summary>Opens level1 at the given mission and taps through its brief.</summary>
+	private void BeginMission(int mission) {
+		PlayerPrefs.SetInt("current_mission", mission);
+		Open("level1");
+		Run("wait 10.1", "tap StartMission", "tap BriefOk");
+	}
+
 	private static void Near(Vector3 expected, Vector3 actual) {
 		Assert.True(Math.Abs(expected.x - actual.x) + Math.Abs(expected.y - actual.y) + Math.Abs(expected.z - actual.z) < 1e-3,
 			"expected " + expected.x + "," + expected.y + "," + expected.z + " got " + actual.x + "," + actual.y + "," + actual.z);
@@ -227,8 +234,7 @@ public class GameTests {
 
 	[Fact]
 	public void GoldMissionCountsTheCubesAndCompletes() {
-		Open("level1");
-		Run("wait 10.1", "tap StartMission", "tap BriefOk");
+		BeginMission(0);
 		GameObject cube = Find("Gold1");
 		Quaternion turned = cube.transform.rotation;
 		Run("wait 0.1");
@@ -252,9 +258,7 @@ public class GameTests {
 
 	[Fact]
 	public void RaceCountsDownAndAWinLeadsToTheNextLevel() {
-		PlayerPrefs.SetInt("current_mission", 1);
-		Open("level1");
-		Run("wait 10.1", "tap StartMission", "tap BriefOk");
+		BeginMission(1);
 		Rigidbody car = Find("Car0").rigidbody;
 		Assert.Equal(Find("Start").transform.position, car.transform.position);
 		Assert.True(car.isKinematic);
@@ -283,9 +287,8 @@ public class GameTests {
 
 	[Fact]
 	public void TimeOutFreezesTheRaceUntilRestartOrCancel() {
-		PlayerPrefs.SetInt("current_mission", 1);
-		Open("level1");
-		Run("wait 10.1", "tap StartMission", "tap BriefOk", "wait 63.6");
+		BeginMission(1);
+		Run("wait 63.6");
 		Assert.Equal("Time is out ", Text("Timer"));
 		Assert.NotNull(Find("TimeIsOut"));
 		Assert.Equal(0, Time.timeScale);
@@ -455,9 +458,8 @@ public class GameTests {
 
 	[Fact]
 	public void FinishWithNoTimeLeftAsksForARestart() {
-		PlayerPrefs.SetInt("current_mission", 1);
-		Open("level1");
-		Run("wait 10.1", "tap StartMission", "tap BriefOk", "wait 3.6", "enter Checkpoint0", "enter Checkpoint1", "wait 61");
+		BeginMission(1);
+		Run("wait 3.6", "enter Checkpoint0", "enter Checkpoint1", "wait 61");
 		FinishTrigger finish = Find("Finish").GetComponent<FinishTrigger>();
 		finish.SetCheckPointState(-1);
 		finish.SetCheckPointState(2);
