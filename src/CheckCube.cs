@@ -35,7 +35,7 @@ public class CheckCube : MonoBehaviour {
     /// </summary>
     private void  OnTriggerEnter( Collider other ) {
 		
-		if(other.tag == "CarCollider"){
+		if(other.tag == "CarCollider" && GetComponent<MeshRenderer>().enabled){
 			GetComponent<AudioSource>().Play();
 			transform.parent.SendMessage("GoldFind");
 			GetComponent<MeshRenderer>().enabled = false;//then make it invisible and after finding gold cube we will turn it off completely

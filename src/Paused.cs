@@ -21,11 +21,15 @@ void  Start (){
 
 
 /// <summary>
-/// paused becomes true only when the delayed Pause runs, 0.25 seconds later; any interstitial is
-/// shown there, unless ads are disabled.
+/// paused becomes true only when the delayed Pause runs, 0.25 seconds later; a second call before
+/// then cancels it. Any interstitial is shown there, unless ads are disabled.
 /// </summary>
 public void  SetPause (){
-		if(paused==false)
+		if(IsInvoking("Pause"))
+		{
+		CancelInvoke("Pause");
+		}
+		else if(paused==false)
 		{
 		Invoke("Pause",0.25f);
 		}

@@ -31,6 +31,7 @@ public class Timer : MonoBehaviour {
 
 	public void InitRaceTime(float time) {
 		startTimer	= false;
+		isSaveTime	= false;
 		msgSend		= false;
 		timeToWin	= time;
 		guiText.text	= "Time: " + timeToWin.ToString("0.00");
@@ -40,7 +41,7 @@ public class Timer : MonoBehaviour {
 	void Update () {
 		if (!testMode) {	
 			if (startTimer) {
-				// After SaveTime, timeLeft stays frozen at the saved value.
+				// After SaveTime, timeLeft stays frozen at the saved value until InitRaceTime.
 				if (!isSaveTime) {
 					timeLeft	= timeToWin - (Time.timeSinceLevelLoad - startTime);
 				}

@@ -286,6 +286,15 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ARaceAfterATimedMissionCountsItsOwnTime() {
+		Open("level1");
+		Find("Missions").GetComponent<Missions>().mission[0].outTime = 30;
+		Run("wait 10.1", "tap StartMission", "tap BriefOk", "enter Gold1", "enter Gold2", "enter Gold3");
+		Run("wait 10", "tap StartMission", "tap BriefOk", "wait 4.6");
+		Assert.StartsWith("Time: 58.9", Text("Timer"));
+	}
+
+	[Fact]
 	public void TimeOutFreezesTheRaceUntilRestartOrCancel() {
 		BeginMission(1);
 		Run("wait 63.6");
