@@ -51,8 +51,7 @@ private int openNewCarCode=710439;
 		}
 		
 	public void  StartMission (){
-		var inGarage = true;
-		guiController.HideBrief(inGarage);
+		guiController.HideBrief(true);
 		// An outTime of zero means this mission runs without a timer.
 		if(mission[curMission].outTime!=0){
 		guiController.SetTimer(mission[curMission].outTime);}
@@ -63,8 +62,7 @@ private int openNewCarCode=710439;
 		
 	
 	public void  AbortMission (){
-		var inGarage = false;
-		guiController.HideBrief(inGarage);
+		guiController.HideBrief(false);
 
 		}
 		
@@ -79,7 +77,7 @@ private int openNewCarCode=710439;
 		// Increments curMission and saves the new index in one step, so the next scene start
 		// resumes at the following mission.
 		PlayerPrefs.SetInt("current_mission",curMission+=1 );
-		};
+		}
 		
 		if(curMission<mission.Length){
 		guiController.ShowStartMissionButton();}

@@ -14,7 +14,6 @@ void  Start (){
 }
 	
 	public void  NoMoney (){
-		string strMoney="money : 0";
-		guiText.text=strMoney;		
+		guiText.text="money : 0";
 	}
 }
