@@ -39,7 +39,7 @@ public class CheckCube : MonoBehaviour {
 			GetComponent<AudioSource>().Play();
 			transform.parent.SendMessage("GoldFind");
 			GetComponent<MeshRenderer>().enabled = false;//then make it invisible and after finding gold cube we will turn it off completely
-			Invoke("Deactivate", (GetComponent<AudioSource>().clip.length));
+			Invoke("Deactivate", GetComponent<AudioSource>().clip.length);
 		}
 	}
 	

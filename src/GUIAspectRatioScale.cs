@@ -17,7 +17,7 @@ public class GUIAspectRatioScale : MonoBehaviour {
 		if(GUITextureExist())
 		{
 			Texture2D t = 
-				(Texture2D)(guiTexture.texture as Texture);
+				(Texture2D)guiTexture.texture;
 			
 			float p = sizePercent * 0.01f;
 	

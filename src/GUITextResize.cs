@@ -11,7 +11,7 @@ public class GUITextResize : MonoBehaviour {
 	{
 		if(guiText)
 		{
-			float ratio = (float)guiText.fontSize/(float)basicHeight;
+			float ratio = (float)guiText.fontSize/basicHeight;
 			// Example: 24 pt at 480 becomes 48 on a 960-pixel-high screen.
 			int newSize = Mathf.RoundToInt(Screen.height*ratio);
 			guiText.fontSize = newSize;

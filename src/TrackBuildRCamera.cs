@@ -18,7 +18,7 @@ public class TrackBuildRCamera : MonoBehaviour
         if (target != null)
         {
             // Offsets run along the target's own axes, so the camera tilts and rolls with the car.
-            Vector3 newPosition = target.position - target.forward * distance + target.up * height;;
+            Vector3 newPosition = target.position - target.forward * distance + target.up * height;
 			Vector3 direction = target.position - newPosition;
 
             Quaternion rotation = Quaternion.LookRotation(direction, target.up);
