@@ -6,7 +6,7 @@ using UnityEngine;
 public class FinishTrigger : MonoBehaviour {
 
 	public bool[] checkpoint;
-	private Transform guiController;
+	private Transform guiControllerT;
 	
 	void Start()
 	{
@@ -17,7 +17,7 @@ public class FinishTrigger : MonoBehaviour {
 	{
 		try
 		{
-			guiController = GameObject.Find("GUIController").transform;
+			guiControllerT = GameObject.Find("GUIController").transform;
 		}
 		catch
 		{
@@ -32,7 +32,7 @@ public class FinishTrigger : MonoBehaviour {
 		{
 			if(AllCheckPointsChecked())
 			{
-				guiController.gameObject.SendMessage("RaceOver");
+				guiControllerT.gameObject.SendMessage("RaceOver");
 			}
 		}
 	}
